@@ -1,0 +1,99 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using System.Collections.Generic;
+using TALVITIX.Models;
+using TALVITIX.Database;
+using TALVITIX.utils;
+using MySql.Data.MySqlClient;
+
+namespace TALVITIX.Controllers{
+	public class ChargesController : ApiController{
+		[Route("api/routes/{routeId:int}/business/{businessId:int}/charges/")]
+		public HttpResponseMessage Get(int routeId, int businessId){
+			DataBase database = new DataBase ();
+			ResponseModell response = new ResponseModell ();
+			List<Charges> chargesList = new List<Charges> ();
+			Global.createConection ();
+			MySqlDataReader reader = database.Buscar (Global.conectionString, database.queryChargesRouteId(routeId, businessId));
+			if (reader == null) {
+				Charges cli = new Charges (); 
+				chargesList.Add (cli);
+				response.Data = chargesList;
+				response.Status = false;
+				response.Message = "No se recuperaron datos de cargos";
+			} else {
+				while (reader.Read ()) {
+					double total = 0;
+					double abonado = 0;
+					double total1 = double.Parse(reader [1].ToString());
+					abonado = double.Parse(reader [2].ToString()); 
+					total = total1 - abonado;
+
+					//VALIDANDO QUE SEA MAYOR
+					if (total > 0) {
+						Charges cli = new Charges();
+						cli.clientId = int.Parse(reader[0].ToString());
+						cli.total = total.ToString();
+						cli.chargeId = int.Parse(reader[3].ToString());
+						cli.date = Convert.ToDateTime(reader[4]).ToString("yyyy-MM-dd");
+						cli.folio = reader[5].ToString();
+						chargesList.Add(cli);
+					}
+
+
+				}
+				reader.Close ();
+				database.close ();
+				response.Data = chargesList;
+				response.Status = true;
+				response.Message = "Se recuperaron datos de forma exitosa";
+			}
+			return Request.CreateResponse (HttpStatusCode.OK, response);
+
+		}
+			
+		[Route("api/routes/{routeId:int}/business/{businessId:int}/clients/{clientId:int}/charges/")]
+		public HttpResponseMessage Get(int routeId, int businessId, int clientId){
+			DataBase database = new DataBase ();
+			ResponseModell response = new ResponseModell ();
+			List<Charges> chargesList = new List<Charges> ();
+			Global.createConection ();
+			MySqlDataReader reader = database.Buscar (Global.conectionString, database.queryChargesId(routeId, businessId, clientId));
+			if (reader == null) {
+				Charges cli = new Charges (); 
+				chargesList.Add (cli);
+				response.Data = chargesList;
+				response.Status = false;
+				response.Message = Global.messageApi;
+			} else {
+				while (reader.Read ()) {
+					Charges cli = new Charges();
+					cli.clientId = int.Parse(reader[0].ToString());
+					cli.total = reader[1].ToString();
+					cli.chargeId = int.Parse(reader[2].ToString());
+					cli.date = Convert.ToDateTime(reader[3]).ToString("yyyy-MM-dd");
+					cli.folio = reader[4].ToString();
+					chargesList.Add(cli);
+				}
+				reader.Close ();
+				database.close ();
+				response.Data = chargesList;
+				response.Status = true;
+				response.Message = "Se recuperaron datos de forma exitosa";
+			}
+			return Request.CreateResponse (HttpStatusCode.OK, response);
+
+		}
+
+		public void Post(int typeConection, [FromBody]string Emp) {
+		}
+
+		public void Put(int id, [FromBody]string value) {
+		}
+
+		public void Delete(int id) {
+		}
+	}
+}
