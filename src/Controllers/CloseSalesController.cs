@@ -73,7 +73,7 @@ namespace TALVITIX.Controllers
                         "'" + Escape(visits.justification) + "');\r\n";
 
                     int visitId = int.Parse(visits.visitId);
-                    string nextId = bdConection.count(Global.conectionString, "SELECT LAST_INSERT_ID();");
+                    int nextId = bdConection.count(Global.conectionString, "SELECT LAST_INSERT_ID();");
 
 
                     if (visits.sales != null)
@@ -110,7 +110,7 @@ namespace TALVITIX.Controllers
                                 "" + Literal(sales.total) + ", " + Literal(sales.userId) + ", '" + Escape(sales.date) + "', '" + Escape(sales.hour) + "', " + Literal(sales.status) + ", LAST_INSERT_ID(), '" + saleType + "', " +
                                 "'" + Escape(sales.folioNote) + "', '" + Escape(sales.clientPublicoGral) + "', '"+Escape(sales.pagado)+"', '"+Escape(sales.desPagado)+"');\r\n";
 
-                                string liquidationId = bdConection.count(Global.conectionString, "SELECT LAST_INSERT_ID();");
+                                int liquidationId = bdConection.count(Global.conectionString, "SELECT LAST_INSERT_ID();");
 
                                 if (sales.salesDetail != null)
                                 {
@@ -126,7 +126,7 @@ namespace TALVITIX.Controllers
                                     }
                                 }
 
-                                string nextLiquidationId = bdConection.count(Global.conectionString, "SELECT IFNULL(MAX(id) + 1, 1) AS nextLiquidationId FROM liquidacion LIMIT 1;");
+                                int nextLiquidationId = bdConection.count(Global.conectionString, "SELECT IFNULL(MAX(id) + 1, 1) AS nextLiquidationId FROM liquidacion LIMIT 1;");
                                 queryDAta += "insert into liquidacion_pedidos_tmp " +
                                  "(pedido, ruta, usuario)" +
                                  " values (LAST_INSERT_ID(), " + Literal(Global.routeId) + ", " + Literal(Global.userId) + ");\r\n";
@@ -229,7 +229,7 @@ namespace TALVITIX.Controllers
                         "(id_pedido, abono, fecha, status, forma_pago, hora, usuario)" +
                         " VALUES (" + Literal(payment.chargeId) + ", " + Literal(payment.amount) + ", '" + Escape(payment.date) + "', " + Literal(payment.status) + ", " + Literal(payment.wayToPay) + ", '" + Escape(payment.hour) + "', " + Literal(payment.userId) + ");\r\n";
 
-                string nextLiquidationId = bdConection.count(Global.conectionString, "SELECT IFNULL(MAX(id) + 1, 1) AS nextLiquidationId FROM liquidacion LIMIT 1;");
+                int nextLiquidationId = bdConection.count(Global.conectionString, "SELECT IFNULL(MAX(id) + 1, 1) AS nextLiquidationId FROM liquidacion LIMIT 1;");
                 queryDAta += "insert into liquidacion_abonos_tmp " +
                      "(ruta, id_abono, usuario)" +
                      " values (" + Literal(Global.routeId) + ", LAST_INSERT_ID(), " + Literal(Global.userId) + ");\r\n";
