@@ -18,7 +18,7 @@ namespace TALVITIX.Database{
 
 		public void open(String conectionString){
 			try{
-				conexion.ConnectionString = (conectionString);
+				conexion = new MySqlConnection (conectionString);
 				if (conexion.State == ConnectionState.Closed) {
 					conexion.Open ();
 				}
