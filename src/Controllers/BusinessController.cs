@@ -28,11 +28,12 @@ namespace TALVITIX.Controllers{
 					Business business = new Business ();
 					business.id = int.Parse(reader[0].ToString());
 					business.nombre = reader[1].ToString();
-					business.precios_producto = int.Parse (reader [0].ToString ());
-					business.inventario = int.Parse (reader [0].ToString ());
-					business.pedidos = int.Parse (reader [0].ToString ());
-					business.obsequios = int.Parse (reader [0].ToString ());
-					business.devoluciones = int.Parse (reader [0].ToString ());
+					business.precios_producto = int.Parse (reader [2].ToString ());
+					business.inventario = int.Parse (reader [3].ToString ());
+					business.pedidos = int.Parse (reader [4].ToString ());
+					business.obsequios = int.Parse (reader [5].ToString ());
+					business.devoluciones = int.Parse (reader [6].ToString ());
+					business.cobranza = int.Parse (reader [7].ToString ());
 					businessList.Add (business);
 				}
 				reader.Close ();
