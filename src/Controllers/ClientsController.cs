@@ -69,9 +69,9 @@ namespace TALVITIX.Controllers
                         sunday = dt[30].ToString(),
                         subCategoria = int.Parse(dt[31].ToString()),
                         clase = int.Parse(dt[32].ToString()),
-                        city = dt[33].ToString(),
-                        municipility = dt[35].ToString(),
-                        state = dt[36].ToString(),
+                        city = dt[35].ToString(),
+                        municipility = dt[36].ToString(),
+                        state = dt[37].ToString(),
                         factura = dt[33].ToString(),
                         producto_iva = dt[34].ToString()
                     };
