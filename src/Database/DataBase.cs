@@ -344,7 +344,9 @@ namespace TALVITIX.Database{
 		public string queryChargesId(int routeId, int businessId, int clientId){
 			return "select pedidos_clientes.cliente as clientId, " +
 			"sum(pedidos_clientes.total) - sum(pedidos_clientes_abonos.abono) as total, " +
-			"pedidos_clientes_abonos.id as chargeId " +
+			"pedidos_clientes_abonos.id as chargeId, " +
+			"pedidos_clientes.fecha as date, " +
+			"pedidos_clientes.folio_nota " +
 			"from pedidos_clientes " +
 			"inner join pedidos_clientes_abonos " +
 			"on pedidos_clientes.id = pedidos_clientes_abonos.id_pedido " +
