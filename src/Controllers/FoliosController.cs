@@ -63,6 +63,7 @@ namespace TALVITIX.Controllers
             DataBase bdConection = new DataBase();
             ResponseModell responseModell = new ResponseModell();
             List<Folios> folios = new List<Folios>();
+            Global.createConection();
             MySqlDataReader dt = bdConection.Buscar(Global.conectionString, bdConection.queryFoliosRouteId(businessId, routeId));
 
             if (dt == null)
