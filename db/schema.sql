@@ -312,21 +312,7 @@ CREATE TABLE IF NOT EXISTS pedidos_clientes_dev (
 	publico_general VARCHAR(255)
 );
 
-CREATE TABLE IF NOT EXISTS pedidos_clientes_detalle_dev (
-	id_pedido INT NOT NULL DEFAULT 0,
-	producto INT NOT NULL DEFAULT 0,
-	costo DOUBLE NOT NULL DEFAULT 0,
-	precio DOUBLE NOT NULL DEFAULT 0,
-	des_precio VARCHAR(255),
-	promocion DOUBLE NOT NULL DEFAULT 0,
-	des_promocion VARCHAR(255),
-	obsequios DOUBLE NOT NULL DEFAULT 0,
-	ieps DOUBLE NOT NULL DEFAULT 0,
-	cantidad_final DOUBLE NOT NULL DEFAULT 0,
-	devoluciones DOUBLE NOT NULL DEFAULT 0,
-	buen_estado DOUBLE NOT NULL DEFAULT 0,
-	cambio_fisico DOUBLE NOT NULL DEFAULT 0
-);
+CREATE TABLE IF NOT EXISTS pedidos_clientes_detalle_dev LIKE pedidos_clientes_detalle;
 
 CREATE TABLE IF NOT EXISTS pedidos_clientes_abonos (
 	id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
