@@ -33,7 +33,7 @@ namespace BackEnd.Tests
         [Fact]
         public void PromocionesSoloDentroDeSuVigencia()
         {
-            Sql("DELETE FROM precios_promociones_detalle WHERE producto IN ('15001', '15002')");
+            Sql("DELETE p, d FROM precios_promociones p JOIN precios_promociones_detalle d ON d.id_promocion = p.id WHERE d.producto IN ('15001', '15002')");
             Sql("INSERT INTO precios_promociones (fecha_inicio, fecha_fin) VALUES (CURDATE() - INTERVAL 1 DAY, CURDATE())");
             Sql("INSERT INTO precios_promociones_detalle (id_promocion, cliente, producto, descuento, descripcion_descuento) VALUES (LAST_INSERT_ID(), '7', '15001', '5', 'vigente')");
             Sql("INSERT INTO precios_promociones (fecha_inicio, fecha_fin) VALUES (CURDATE() - INTERVAL 9 DAY, CURDATE() - INTERVAL 1 DAY)");
