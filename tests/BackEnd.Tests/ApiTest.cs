@@ -46,9 +46,9 @@ namespace BackEnd.Tests
         /// <summary>GET que responde el sobre ResponseModell con Status true; regresa su Data.</summary>
         protected static JArray Get(string url)
         {
-            string body = Api.GetAsync(url).Result.Content.ReadAsStringAsync().Result;
-            Assert.True((bool?)JObject.Parse(body)["Status"] == true, body);
-            return (JArray)JObject.Parse(body)["Data"];
+            JObject body = JObject.Parse(Api.GetAsync(url).Result.Content.ReadAsStringAsync().Result);
+            Assert.True((bool?)body["Status"] == true, body.ToString());
+            return (JArray)body["Data"];
         }
 
         protected static HttpResponseMessage Post(string url, object body)
