@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Net;
 using System.Web.Http;
 using MySql.Data.MySqlClient;
+using System.Collections.Generic;
 using TALVITIX.utils;
 using Newtonsoft.Json;
 
@@ -26,19 +27,20 @@ namespace TALVITIX.Controllers
                     Global.businessId = order.businessId.ToString();
                     Global.routeId = order.routeId.ToString();
                     Global.userId = order.userId;
-                    int visitId = int.Parse(order.visitId);
+                    int.TryParse(order.visitId, out int visitId);
 
                     queryDAta += "INSERT INTO pedidos_pendientes " +
                         "(empresa, ruta, cliente, descuento, subtotal, ieps, total, usuario, fecha, hora, STATUS, id_visita, concepto, folio_nota) " +
                         " VALUES (" + Literal(order.businessId) + ", " + Literal(order.routeId) + " , " + Literal(order.clientId) + ", 0, " + Literal(order.subTotal) + ", " + Literal(order.totalIeps) + ", " + Literal(order.total) + ", " +
-                        "" + Literal(order.userId) + ", '" + Escape(order.date) + "', '" + Escape(order.hour) + "', " + Literal(order.status) + ", '0', 'PEDIDO', '" + Escape(order.folioNote) + "');\r\n";
+                        "" + Literal(order.userId) + ", '" + Escape(order.date) + "', '" + Escape(order.hour) + "', " + Literal(order.status) + ", '0', 'PEDIDO', '" + Escape(order.folioNote) + "');\r\n" +
+                        "SET @id_pedido = LAST_INSERT_ID();\r\n";
 
                     if (order.ordersDetail != null) {
                         foreach (OrdersDetail orderDetail in order.ordersDetail)
                         {
                             queryDAta += "INSERT INTO pedidos_pendientes_detalle " +
                               "(id_pedido,producto,costo,precio,des_precio,promocion,des_promocion, ieps, cantidad_final)" +
-                              " VALUES (LAST_INSERT_ID(), " + Literal(orderDetail.productId) + ", 0, " + Literal(orderDetail.price) + ", " +
+                              " VALUES (@id_pedido, " + Literal(orderDetail.productId) + ", 0, " + Literal(orderDetail.price) + ", " +
                               "'" + Escape(orderDetail.desPrice) + "', " + Literal(orderDetail.promotion) + ", " +
                               "'" + Escape(orderDetail.desPromotion) + "', "+Literal(orderDetail.ieps)+", "+Literal(orderDetail.quantity)+");\r\n";
                         }
@@ -70,9 +72,10 @@ namespace TALVITIX.Controllers
                         " values (" + Literal(visits.routeId) + ", " + Literal(visits.clientId) + ", " +
                         "'" + Escape(visits.date) + "', '" + Escape(visits.hourStart) + "', " +
                         "'" + Escape(visits.hourFinish) + "', TIMEDIFF('" + Escape(visits.hourFinish) + "', '" + Escape(visits.hourStart) + "') , " +
-                        "'" + Escape(visits.justification) + "');\r\n";
+                        "'" + Escape(visits.justification) + "');\r\n" +
+                        "SET @id_visita = LAST_INSERT_ID();\r\n";
 
-                    int visitId = int.Parse(visits.visitId);
+                    int.TryParse(visits.visitId, out int visitId);
                     int nextId = bdConection.count(Global.conectionString, "SELECT LAST_INSERT_ID();");
 
 
@@ -102,13 +105,14 @@ namespace TALVITIX.Controllers
 
                             if (saleType == "VENTA")
                             {
-                                int sale_visit_id = int.Parse(sales.visitId);
+                                int.TryParse(sales.visitId, out int sale_visit_id);
                                 queryDAta += "insert into pedidos_clientes " +
                                 "(empresa, ruta, cliente, descuento, forma_pago, des_forma_pago, subtotal, ieps, total, usuario, fecha, hora, status, id_visita, concepto, folio_nota, publico_general, pagado, des_pagado) " +
                                 " values (" + Literal(sales.businessId) + ", " + Literal(sales.routeId) + " , " + Literal(sales.clientId) + ", 0, " +
                                 "" + Literal(sales.wayToPay) + ", '" + Escape(sales.paymentMethod) + "', " + Literal(sales.subTotal) + ", " + Literal(sales.totalIeps) + ", " +
-                                "" + Literal(sales.total) + ", " + Literal(sales.userId) + ", '" + Escape(sales.date) + "', '" + Escape(sales.hour) + "', " + Literal(sales.status) + ", LAST_INSERT_ID(), '" + saleType + "', " +
-                                "'" + Escape(sales.folioNote) + "', '" + Escape(sales.clientPublicoGral) + "', '"+Escape(sales.pagado)+"', '"+Escape(sales.desPagado)+"');\r\n";
+                                "" + Literal(sales.total) + ", " + Literal(sales.userId) + ", '" + Escape(sales.date) + "', '" + Escape(sales.hour) + "', " + Literal(sales.status) + ", @id_visita, '" + saleType + "', " +
+                                "'" + Escape(sales.folioNote) + "', '" + Escape(sales.clientPublicoGral) + "', '"+Escape(sales.pagado)+"', '"+Escape(sales.desPagado)+"');\r\n" +
+                                "SET @id_pedido = LAST_INSERT_ID();\r\n";
 
                                 int liquidationId = bdConection.count(Global.conectionString, "SELECT LAST_INSERT_ID();");
 
@@ -120,7 +124,7 @@ namespace TALVITIX.Controllers
                                     {
                                         queryDAta += "INSERT INTO pedidos_clientes_detalle " +
                                                 "(id_pedido,producto,costo,precio,des_precio,promocion,des_promocion,obsequios, ieps, cantidad_final, devoluciones, buen_estado, cambio_fisico)" +
-                                                " VALUES (LAST_INSERT_ID(), " + Literal(salesDetail.productId) + ", 0, " + Literal(salesDetail.price) + ", " +
+                                                " VALUES (@id_pedido, " + Literal(salesDetail.productId) + ", 0, " + Literal(salesDetail.price) + ", " +
                                                 "'" + Escape(salesDetail.desPrice) + "', " + Literal(salesDetail.promotion) + ", " +
                                                 "'" + Escape(salesDetail.desPromotion) + "', " + Literal(salesDetail.obsequios) + ", " + Literal(salesDetail.ieps) + ", " + Literal(salesDetail.quantity) + ", " + Literal(salesDetail.quantityCaducado) + ", " + Literal(salesDetail.quantityBuenEstado) + ", " + Literal(salesDetail.changeFisico) + ");\r\n";
                                     }
@@ -129,7 +133,7 @@ namespace TALVITIX.Controllers
                                 int nextLiquidationId = bdConection.count(Global.conectionString, "SELECT IFNULL(MAX(id) + 1, 1) AS nextLiquidationId FROM liquidacion LIMIT 1;");
                                 queryDAta += "insert into liquidacion_pedidos_tmp " +
                                  "(pedido, ruta, usuario)" +
-                                 " values (LAST_INSERT_ID(), " + Literal(Global.routeId) + ", " + Literal(Global.userId) + ");\r\n";
+                                 " values (@id_pedido, " + Literal(Global.routeId) + ", " + Literal(Global.userId) + ");\r\n";
 
 
                             }
@@ -139,14 +143,15 @@ namespace TALVITIX.Controllers
                                         "(empresa, ruta, cliente, descuento, forma_pago, des_forma_pago, subtotal, ieps, total, usuario, fecha, hora, status, id_visita, concepto, folio_nota, publico_general) " +
                                         " values (" + Literal(sales.businessId) + ", " + Literal(sales.routeId) + " , " + Literal(sales.clientId) + ", 0, " +
                                         "" + Literal(sales.wayToPay) + ", '" + Escape(sales.paymentMethod) + "', " + Literal(sales.subTotal) + ", " + Literal(sales.totalIeps) + ", " +
-                                        "" + Literal(sales.total) + ", " + Literal(sales.userId) + ", '" + Escape(sales.date) + "', '" + Escape(sales.hour) + "', " + Literal(sales.status) + ", LAST_INSERT_ID(), '" + saleType + "', " +
-                                        "'" + Escape(sales.folioNote) + "', '" + Escape(sales.clientPublicoGral) + "');\r\n";
+                                        "" + Literal(sales.total) + ", " + Literal(sales.userId) + ", '" + Escape(sales.date) + "', '" + Escape(sales.hour) + "', " + Literal(sales.status) + ", @id_visita, '" + saleType + "', " +
+                                        "'" + Escape(sales.folioNote) + "', '" + Escape(sales.clientPublicoGral) + "');\r\n" +
+                                        "SET @id_pedido = LAST_INSERT_ID();\r\n";
                                 // pedidos detallado
                                 if (sales.salesDetail != null) {
                                     foreach (SalesDetail salesDetail in sales.salesDetail) {
                                         queryDAta += "INSERT INTO pedidos_clientes_detalle_dev " +
                                         "(id_pedido,producto,costo,precio,des_precio,promocion,des_promocion,obsequios, ieps, cantidad_final, devoluciones, buen_estado, cambio_fisico)" +
-                                        " VALUES (LAST_INSERT_ID(), " + Literal(salesDetail.productId) + ", 0, " + Literal(salesDetail.price) + ", " +
+                                        " VALUES (@id_pedido, " + Literal(salesDetail.productId) + ", 0, " + Literal(salesDetail.price) + ", " +
                                         "'" + Escape(salesDetail.desPrice) + "', " + Literal(salesDetail.promotion) + ", " +
                                         "'" + Escape(salesDetail.desPromotion) + "', " + Literal(salesDetail.obsequios) + ", " + Literal(salesDetail.ieps) + ", " + Literal(salesDetail.quantity) + ", " + Literal(salesDetail.quantityCaducado) + ", " + Literal(salesDetail.quantityBuenEstado) + ", " + Literal(salesDetail.changeFisico) + ");\r\n";
 
@@ -160,11 +165,12 @@ namespace TALVITIX.Controllers
             }
 
             // Insertar recibo
-            foreach (ReceiptRoute receiptRoute in Emp.receiptRoute) {
+            foreach (ReceiptRoute receiptRoute in Emp.receiptRoute ?? new List<ReceiptRoute>()) {
                 queryDAta += "INSERT INTO recibo_rutas " +
                 "(empresa, ruta, carro, empleado, km_inicial, km_final, usuario, fecha, hora, status)" +
                 " VALUES (" + Literal(receiptRoute.businessId) + ", " + Literal(receiptRoute.routeId) + ", " + Literal(receiptRoute.carId) + ", " +
-                "" + Literal(receiptRoute.employeeId) + ", " + Literal(receiptRoute.kmInitial) + ", " + Literal(receiptRoute.kmFinal) + ", " + Literal(receiptRoute.userId) + ", CURRENT_DATE(), CURRENT_TIME(), 1);\r\n";
+                "" + Literal(receiptRoute.employeeId) + ", " + Literal(receiptRoute.kmInitial) + ", " + Literal(receiptRoute.kmFinal) + ", " + Literal(receiptRoute.userId) + ", CURRENT_DATE(), CURRENT_TIME(), 1);\r\n" +
+                "SET @id_recibo = LAST_INSERT_ID();\r\n";
 
                 if (receiptRoute.receiptRouteDevolution != null)
                 {
@@ -174,7 +180,7 @@ namespace TALVITIX.Controllers
                     {
                         queryDAta += "INSERT INTO recibo_rutas_devoluciones " +
                                        "(id_recibo, cliente, producto, cantidad, tipo_devolucion)" +
-                                       " VALUES (LAST_INSERT_ID(), " + Literal(receiptRouteDevolutions.clientId) + ", " + Literal(receiptRouteDevolutions.productId) + ", " +
+                                       " VALUES (@id_recibo, " + Literal(receiptRouteDevolutions.clientId) + ", " + Literal(receiptRouteDevolutions.productId) + ", " +
                                        "" + Literal(receiptRouteDevolutions.quantity) + ", " + Literal(receiptRouteDevolutions.typeDevolution) + ");\r\n";
                     }
                 }
@@ -186,7 +192,7 @@ namespace TALVITIX.Controllers
                     {
                         queryDAta += "INSERT INTO recibo_rutas_inventario " +
                                     "(id_recibo, producto, costo, precio, existencia_inicial, existencia_final)" +
-                                    " VALUES (LAST_INSERT_ID(), " + Literal(receiptRouteInventories.productId) + ", " + Literal(receiptRouteInventories.costo) + ", " + Literal(receiptRouteInventories.price) + ", " +
+                                    " VALUES (@id_recibo, " + Literal(receiptRouteInventories.productId) + ", " + Literal(receiptRouteInventories.costo) + ", " + Literal(receiptRouteInventories.price) + ", " +
                                     "" + Literal(receiptRouteInventories.inventoryInitial) + ", " + Literal(receiptRouteInventories.inventoryFinal) + ");\r\n";
                     }
                 }
@@ -196,7 +202,7 @@ namespace TALVITIX.Controllers
                     // recibo liquidacion
                     foreach (ReceiptRouteLiquidation receiptRouteLiquidation in receiptRoute.receiptRouteLiquidation)
                     {
-                        foreach (ReceiptRouteLiquidationDetail receiptRouteLiquidationDetail in receiptRouteLiquidation.receiptRouteLiquidationDetail)
+                        foreach (ReceiptRouteLiquidationDetail receiptRouteLiquidationDetail in receiptRouteLiquidation.receiptRouteLiquidationDetail ?? new List<ReceiptRouteLiquidationDetail>())
                         {
                             queryDAta += "INSERT INTO liquidacion_gastos_tmp " +
                                                "(ruta, usuario, litros_gasolina, monto_gasolina, aceite, refacciones, viaticos, hospedage, otros, ticket_gasolina, precio_litro_gasolina) " +
@@ -211,9 +217,9 @@ namespace TALVITIX.Controllers
 
             // insertar tiempo_rutas
 
-           foreach (ControlTimeRoutes controlTimeRoute in Emp.controlTimeRoute) {
+           foreach (ControlTimeRoutes controlTimeRoute in Emp.controlTimeRoute ?? new List<ControlTimeRoutes>()) {
 
-                controlTimeRoute.turno = bdConection.count(Global.conectionString, "SELECT COUNT(*)+1 AS coun FROM control_tiempo_rutas WHERE empresa = "+Literal(controlTimeRoute.businessId)+" AND fecha = CURRENT_DATE();");
+                controlTimeRoute.turno = bdConection.count(Global.conectionString, "SELECT COUNT(*)+1 AS coun FROM control_tiempo_rutas WHERE empresa = "+Literal(controlTimeRoute.businessId)+" AND fecha = CURRENT_DATE();") + Emp.controlTimeRoute.FindAll(c => c.businessId == controlTimeRoute.businessId).IndexOf(controlTimeRoute);
             
                 queryDAta += "INSERT INTO control_tiempo_rutas " +
                     "(empresa, turno, id_carro, ruta, vendedor, kilometraje_inicial, kilometraje_final, entrego_turno, llego_almacen, termino_almacen, llego_caja, ubicacion, fecha, hora, usuario, status)" +
@@ -223,7 +229,7 @@ namespace TALVITIX.Controllers
             }
 
             // Insertar abonos
-            foreach (Payments payment in Emp.abonos)
+            foreach (Payments payment in Emp.abonos ?? new List<Payments>())
             {
                 queryDAta += "INSERT INTO pedidos_clientes_abonos " +
                         "(id_pedido, abono, fecha, status, forma_pago, hora, usuario)" +
@@ -236,7 +242,7 @@ namespace TALVITIX.Controllers
             }
 
             // actualizar folios
-            foreach (Folios folios in Emp.folios) {
+            foreach (Folios folios in Emp.folios ?? new List<Folios>()) {
                 queryDAta += "UPDATE folios SET folioCurrent = "+Literal(folios.folioCurrent)+" WHERE folioId = "+Literal(folios.folioId)+";\r\n";
             }
 

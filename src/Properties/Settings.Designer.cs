@@ -15,7 +15,7 @@ namespace TALVITIX.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("server={0}; userid={1}; password={2}; Port={3}; database={4};")]
+        [global::System.Configuration.DefaultSettingValueAttribute("server={0}; userid={1}; password={2}; Port={3}; database={4}; Allow User Variables=true;")]
         public string cadenaConections {
             get {
                 return ((string)(this["cadenaConections"]));
