@@ -32,10 +32,9 @@ namespace TALVITIX.utils
         public static string portLocal { get { return Properties.Settings.Default.portLocal; } }
 
         /// <summary>
-        /// Static and shared across concurrent requests, so one request can overwrite the value
-        /// another is reading.
+        /// One per thread, so a concurrent request does not overwrite the value this one reads.
         /// </summary>
-        public static string messageApi { get; set; }
+        [ThreadStatic] public static string messageApi;
         /*CREA UNA CADENA PARA CONECTARSE A LA BD CON ALGUNOS DATOS YA ESTABLECIDOS*/
         public static void createConection()
         {
@@ -45,13 +44,13 @@ namespace TALVITIX.utils
         }
 
         //INFORMACIÓN QUE VIENE EN TODOS LOS REQUEST
-        public static string routeId { get; set; }
+        [ThreadStatic] public static string routeId;
         /// <summary>
-        /// Static per-process values used to name the backup file; concurrent requests share them,
-        /// so a backup may carry another request's ids.
+        /// One per thread, like routeId and userId, so the backup file and the close of day carry
+        /// the ids of their own request and not those of a concurrent one.
         /// </summary>
-        public static string businessId { get; set; }
-        public static int userId { get; set; }
+        [ThreadStatic] public static string businessId;
+        [ThreadStatic] public static int userId;
 
 
         /// <summary>
