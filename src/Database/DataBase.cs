@@ -197,7 +197,7 @@ namespace TALVITIX.Database{
 			"cat_rutas.ruta as ruta, " +
 			"cat_rutas.carro AS carId, " +
 			"cat_rutas.usuario AS userIdRoute, " +
-			"cat_carros.kilometraje AS kmCar " +
+			"IFNULL(cat_carros.kilometraje, 0) AS kmCar " +
 			"from cat_empleados " +
 			"inner join cat_rutas " +
 			"on cat_empleados.id = cat_rutas.responsable " +
@@ -213,9 +213,9 @@ namespace TALVITIX.Database{
 			return "select cat_empleados.id, cat_empleados.nombre, cat_empleados.ap_pat, " +
 			"cat_empleados.ap_mat, cat_empleados.user, cat_empleados.pass, cat_empleados.status, " +
 			"cat_rutas.id as rutaId, cat_rutas.empresa, cat_rutas.ruta as ruta, cat_rutas.carro AS carId, " +
-			"cat_rutas.usuario AS userIdRoute, cat_carros.kilometraje AS kmCar from cat_empleados " +
+			"cat_rutas.usuario AS userIdRoute, IFNULL(cat_carros.kilometraje, 0) AS kmCar from cat_empleados " +
 			"inner join cat_rutas on cat_empleados.id = cat_rutas.responsable " +
-			"INNER JOIN cat_carros ON cat_carros.id = cat_rutas.carro " +
+			"LEFT JOIN cat_carros ON cat_carros.id = cat_rutas.carro " +
 			"where cat_rutas.empresa = " + businessId + " and cat_empleados.status = 1 " +
 			"and cat_empleados.id = " + employeeId + " group by cat_empleados.id " +
 			"order by cat_rutas.ruta asc";

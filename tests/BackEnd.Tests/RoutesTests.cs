@@ -22,16 +22,19 @@ namespace BackEnd.Tests
         [Fact]
         public void EmpleadosDeUnaEmpresaYUnEmpleado()
         {
-            Sql("DELETE FROM cat_empleados WHERE id IN (10001, 10002); DELETE FROM cat_rutas WHERE empresa = 10000; DELETE FROM cat_carros WHERE id = 10001");
-            Sql("INSERT INTO cat_empleados (id, nombre, ap_pat, ap_mat, user, pass, status) VALUES (10001, 'Ana', 'Ruiz', 'Paz', 'ana', 'x', 1), (10002, 'Luis', 'Gil', 'Mar', 'luis', 'y', 0)");
+            Sql("DELETE FROM cat_empleados WHERE id IN (10001, 10002, 10003); DELETE FROM cat_rutas WHERE empresa = 10000; DELETE FROM cat_carros WHERE id = 10001");
+            Sql("INSERT INTO cat_empleados (id, nombre, ap_pat, ap_mat, user, pass, status) VALUES (10001, 'Ana', 'Ruiz', 'Paz', 'ana', 'x', 1), (10002, 'Luis', 'Gil', 'Mar', 'luis', 'y', 0), (10003, 'Eva', 'Sol', 'Rey', 'eva', 'z', 1)");
             Sql("INSERT INTO cat_carros (id, empresa, kilometraje) VALUES (10001, 10000, 800)");
-            Sql("INSERT INTO cat_rutas (empresa, ruta, responsable, carro, usuario) VALUES (10000, 4, 10001, 10001, 77), (10000, 5, 10002, 10001, 78)");
+            Sql("INSERT INTO cat_rutas (empresa, ruta, responsable, carro, usuario) VALUES (10000, 4, 10001, 10001, 77), (10000, 5, 10002, 10001, 78), (10000, 6, 10003, 0, 79)");
 
-            var empleado = Get("api/business/10000/employees/").Single();
-            Assert.Equal("Ana", (string)empleado["nombre"]);
-            Assert.Equal(10001, (int)empleado["carId"]);
-            Assert.Equal(800, (int)empleado["kmInitial"]);
-            Assert.Equal(77, (int)Get("api/business/10000/employees/10001/").Single()["userIdRoute"]);
+            var empleados = Get("api/business/10000/employees/");
+            Assert.Equal(new[] { "Ana", "Eva" }, empleados.Select(e => (string)e["nombre"]));
+            Assert.Equal(10001, (int)empleados[0]["carId"]);
+            Assert.Equal(800, (int)empleados[0]["kmInitial"]);
+            Assert.Equal(0, (int)empleados[1]["kmInitial"]);
+            var empleado = Get("api/business/10000/employees/10001/").Single();
+            Assert.Equal(77, (int)empleado["userIdRoute"]);
+            Assert.All(empleados.Append(empleado), e => Assert.Equal("", (string)e["pass"]));
         }
 
         [Fact]
