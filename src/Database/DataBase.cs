@@ -330,8 +330,8 @@ namespace TALVITIX.Database{
 
 		public string queryCharges(int routeId, int businessId){
 			return "select pedidos_clientes.cliente as clientId, " +
-			"sum(pedidos_clientes.total) - sum(pedidos_clientes_abonos.abono) as total, " +
-			"pedidos_clientes_abonos.id as chargeId, " +
+			"pedidos_clientes.total - sum(pedidos_clientes_abonos.abono) as total, " +
+			"pedidos_clientes.id as chargeId, " +
 			"pedidos_clientes.fecha as date " +
 			"from pedidos_clientes " +
 			"inner join pedidos_clientes_abonos " +
@@ -343,8 +343,8 @@ namespace TALVITIX.Database{
 
 		public string queryChargesId(int routeId, int businessId, int clientId){
 			return "select pedidos_clientes.cliente as clientId, " +
-			"sum(pedidos_clientes.total) - sum(pedidos_clientes_abonos.abono) as total, " +
-			"pedidos_clientes_abonos.id as chargeId, " +
+			"pedidos_clientes.total - sum(pedidos_clientes_abonos.abono) as total, " +
+			"pedidos_clientes.id as chargeId, " +
 			"pedidos_clientes.fecha as date, " +
 			"pedidos_clientes.folio_nota " +
 			"from pedidos_clientes " +
@@ -353,7 +353,8 @@ namespace TALVITIX.Database{
 			"where pedidos_clientes.des_pagado = 'No' " +
 			"and pedidos_clientes.cliente = " + clientId + " " +
 			"and pedidos_clientes.empresa = " + businessId + " " +
-			"and pedidos_clientes.ruta = " + routeId;
+			"and pedidos_clientes.ruta = " + routeId + " " +
+			"GROUP BY pedidos_clientes.id";
 		}
 
 		public string queryChargesRouteId(int routeId, int businessId){

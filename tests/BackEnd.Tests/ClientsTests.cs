@@ -60,11 +60,14 @@ namespace BackEnd.Tests
         public void CargoDeUnCliente()
         {
             Pedido(5001, 5000, 51, 100, 30);
+            Sql("INSERT INTO pedidos_clientes_abonos (id_pedido, abono, status) VALUES (5001, 20, 1)");
 
             var cargo = Get("api/routes/5000/business/5000/clients/51/charges/").Single();
-            Assert.Equal("70", (string)cargo["total"]);
+            Assert.Equal("50", (string)cargo["total"]);
+            Assert.Equal(5001, (int)cargo["chargeId"]);
             Assert.Equal("2026-03-05", (string)cargo["date"]);
             Assert.Equal("F-5001", (string)cargo["folio"]);
+            Assert.Empty(Get("api/routes/5000/business/5000/clients/52/charges/"));
         }
 
         [Fact]
