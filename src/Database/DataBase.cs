@@ -101,6 +101,7 @@ namespace TALVITIX.Database{
 			} catch (MySqlException ex){
 				Global.messageApi = (ex.Message);
 			}
+			close ();
 			return ds;
 		}
 			
