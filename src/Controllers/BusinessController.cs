@@ -93,8 +93,8 @@ namespace TALVITIX.Controllers{
 			Global.createConection ();
 			DataBase database = new DataBase ();
 			string consulta = "UPDATE cat_empresas SET " +
-				"id = 4";
-			database.insert (Global.conectionString, consulta);
+				"nombre_com = @nombre WHERE id = @id";
+			database.insert (Global.conectionString, consulta, new MySqlParameter ("@nombre", Emp.nombre ?? ""), new MySqlParameter ("@id", Emp.id));
 		}
 
 		public void Delete(int id) {

@@ -70,12 +70,13 @@ namespace TALVITIX.Database{
 			return filas;
 		}
 
-		public int insert(String conectionString, String sql){
+		public int insert(String conectionString, String sql, params MySqlParameter[] parametros){
 			open (conectionString);
 			transaction = conexion.BeginTransaction ();
 			try{
 				comando.Transaction = transaction;
 				comando.CommandText = (sql);
+				comando.Parameters.AddRange (parametros);
 				comando.Connection = (conexion);
 				comando.ExecuteNonQuery ();
 				transaction.Commit ();

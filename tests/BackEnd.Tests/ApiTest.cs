@@ -53,7 +53,17 @@ namespace BackEnd.Tests
 
         protected static HttpResponseMessage Post(string url, object body)
         {
-            return Api.PostAsync(url, new StringContent(JObject.FromObject(body).ToString(), System.Text.Encoding.UTF8, "application/json")).Result;
+            return Api.PostAsync(url, Json(body)).Result;
+        }
+
+        protected static HttpResponseMessage Put(string url, object body)
+        {
+            return Api.PutAsync(url, Json(body)).Result;
+        }
+
+        static StringContent Json(object body)
+        {
+            return new StringContent(JObject.FromObject(body).ToString(), System.Text.Encoding.UTF8, "application/json");
         }
     }
 }

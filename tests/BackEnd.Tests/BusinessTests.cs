@@ -26,5 +26,17 @@ namespace BackEnd.Tests
             var business = Get("api/business/").Single(b => (string)b["nombre"] == "Empresa nueva");
             Assert.Equal(0, (int)business["cobranza"]);
         }
+
+        [Fact]
+        public void ModificaSoloLaEmpresaDelCuerpo()
+        {
+            Sql("DELETE FROM cat_empresas WHERE id IN (9103, 9104); DELETE FROM parametros_empresa WHERE id_empresa IN (9103, 9104)");
+            Sql("INSERT INTO cat_empresas (id, nombre_com) VALUES (9103, 'Agencia Sur'), (9104, 'Agencia Este')");
+
+            Assert.True(Put("api/business/", new { id = 9103, nombre = "Agencia Sur Centro" }).IsSuccessStatusCode);
+
+            Assert.Equal("Agencia Sur Centro", (string)Get("api/business/9103/").Single()["nombre"]);
+            Assert.Equal("Agencia Este", (string)Get("api/business/9104/").Single()["nombre"]);
+        }
     }
 }
