@@ -86,12 +86,15 @@ namespace TALVITIX.Controllers
         }
         //api/routes/
         [Route("api/routes/")]
-        public void Post(int typeConection,[FromBody]Routes Emp)
+        public void Post([FromBody]Routes Emp, int typeConection = 0)
         {
             Global.createConection();
             DataBase database = new DataBase();
             string query = "INSERT INTO cat_rutas (ruta, responsable, supervisor) VALUES (" + Emp.ruta + ", " + Emp.responsable + ", " + Emp.supervisor + ")";
-            database.insert(Global.conectionString, query);
+            if (database.insert(Global.conectionString, query) == 0)
+            {
+                throw new HttpResponseException(Request.CreateErrorResponse(HttpStatusCode.PreconditionFailed, "Ocurrio un error al agregar la ruta"));
+            }
         }
 
         // PUT api/<controller>/5
