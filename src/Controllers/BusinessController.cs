@@ -77,24 +77,24 @@ namespace TALVITIX.Controllers{
 		}
 
 		[Route("api/business/")]
-		public void Post([FromBody]Models.Business Emp) {
+		public void Post([FromBody]Models.Business business) {
 			Global.createConection ();
 			DataBase database = new DataBase ();
 			string consulta = "INSERT INTO cat_empresas (" + 
 				"nombre_com) " + 
 				"VALUES" + 
-				"('" + MySqlHelper.EscapeString (Emp.nombre ?? "") + "')";
+				"('" + MySqlHelper.EscapeString (business.nombre ?? "") + "')";
 			database.insert (Global.conectionString, consulta);
 
 		}
 
 		[Route("api/business/")]
-		public void Put([FromBody]Models.Business Emp) {
+		public void Put([FromBody]Models.Business business) {
 			Global.createConection ();
 			DataBase database = new DataBase ();
 			string consulta = "UPDATE cat_empresas SET " +
 				"nombre_com = @nombre WHERE id = @id";
-			database.insert (Global.conectionString, consulta, new MySqlParameter ("@nombre", Emp.nombre ?? ""), new MySqlParameter ("@id", Emp.id));
+			database.insert (Global.conectionString, consulta, new MySqlParameter ("@nombre", business.nombre ?? ""), new MySqlParameter ("@id", business.id));
 		}
 
 		public void Delete(int id) {

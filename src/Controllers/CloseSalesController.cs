@@ -13,23 +13,23 @@ namespace TALVITIX.Controllers
     public class CloseSalesController : ApiController
     {
         [Route("api/closeSales/")]
-        public HttpResponseMessage Post([FromBody] CloseSales Emp)
+        public HttpResponseMessage Post([FromBody] CloseSales closeSales)
         {
             Global.createConection();
             DataBase bdConection = new DataBase();
-            string queryDAta = "";
+            string queryData = "";
             string saleType = "";
 
-            if (Emp.orders != null)
+            if (closeSales.orders != null)
             {
-                foreach (Orders order in Emp.orders) {
+                foreach (Orders order in closeSales.orders) {
 
                     Global.businessId = order.businessId.ToString();
                     Global.routeId = order.routeId.ToString();
                     Global.userId = order.userId;
                     int.TryParse(order.visitId, out int visitId);
 
-                    queryDAta += "INSERT INTO pedidos_pendientes " +
+                    queryData += "INSERT INTO pedidos_pendientes " +
                         "(empresa, ruta, cliente, descuento, subtotal, ieps, total, usuario, fecha, hora, STATUS, id_visita, concepto, folio_nota) " +
                         " VALUES (" + Literal(order.businessId) + ", " + Literal(order.routeId) + " , " + Literal(order.clientId) + ", 0, " + Literal(order.subTotal) + ", " + Literal(order.totalIeps) + ", " + Literal(order.total) + ", " +
                         "" + Literal(order.userId) + ", '" + Escape(order.date) + "', '" + Escape(order.hour) + "', " + Literal(order.status) + ", '0', 'PEDIDO', '" + Escape(order.folioNote) + "');\r\n" +
@@ -38,7 +38,7 @@ namespace TALVITIX.Controllers
                     if (order.ordersDetail != null) {
                         foreach (OrdersDetail orderDetail in order.ordersDetail)
                         {
-                            queryDAta += "INSERT INTO pedidos_pendientes_detalle " +
+                            queryData += "INSERT INTO pedidos_pendientes_detalle " +
                               "(id_pedido,producto,costo,precio,des_precio,promocion,des_promocion, ieps, cantidad_final)" +
                               " VALUES (@id_pedido, " + Literal(orderDetail.productId) + ", 0, " + Literal(orderDetail.price) + ", " +
                               "'" + Escape(orderDetail.desPrice) + "', " + Literal(orderDetail.promotion) + ", " +
@@ -46,28 +46,28 @@ namespace TALVITIX.Controllers
                         }
                     }
                 }
-                bdConection.insert(Global.conectionString, queryDAta);
+                bdConection.insert(Global.conectionString, queryData);
             }
             // Fin pedidos
 
-            queryDAta = "";
-            if (Emp.days != null)
+            queryData = "";
+            if (closeSales.days != null)
             {
-                foreach (Days day in Emp.days) {
-                queryDAta = "INSERT INTO control_dia " +
+                foreach (Days day in closeSales.days) {
+                queryData = "INSERT INTO control_dia " +
                     "(id_empresa, ruta, fecha_inicio, hora_inicio, fecha_cierre, hora_cierre, status) " +
                     " values (" + Literal(day.id_empresa) + ", " + Literal(day.ruta) + ", NOW()," +
                     "NOW(), NOW(), NOW() ,'"+Escape(day.status)+"');";
-                bdConection.insert(Global.conectionString, queryDAta);
+                bdConection.insert(Global.conectionString, queryData);
                 }
             }
 
-            queryDAta = "";
-            if (Emp.visits != null)
+            queryData = "";
+            if (closeSales.visits != null)
             {
 
-                foreach (Visits visits in Emp.visits) {
-                    queryDAta += "insert into pedidos_tiempos " +
+                foreach (Visits visits in closeSales.visits) {
+                    queryData += "insert into pedidos_tiempos " +
                         "(id_ruta, id_cliente, fecha, hora_inicio, hora_fin, tiempo_total, justificacion) " +
                         " values (" + Literal(visits.routeId) + ", " + Literal(visits.clientId) + ", " +
                         "'" + Escape(visits.date) + "', '" + Escape(visits.hourStart) + "', " +
@@ -106,7 +106,7 @@ namespace TALVITIX.Controllers
                             if (saleType == "VENTA")
                             {
                                 int.TryParse(sales.visitId, out int sale_visit_id);
-                                queryDAta += "insert into pedidos_clientes " +
+                                queryData += "insert into pedidos_clientes " +
                                 "(empresa, ruta, cliente, descuento, forma_pago, des_forma_pago, subtotal, ieps, total, usuario, fecha, hora, status, id_visita, concepto, folio_nota, publico_general, pagado, des_pagado) " +
                                 " values (" + Literal(sales.businessId) + ", " + Literal(sales.routeId) + " , " + Literal(sales.clientId) + ", 0, " +
                                 "" + Literal(sales.wayToPay) + ", '" + Escape(sales.paymentMethod) + "', " + Literal(sales.subTotal) + ", " + Literal(sales.totalIeps) + ", " +
@@ -122,7 +122,7 @@ namespace TALVITIX.Controllers
                                     // pedidos detallado
                                     foreach (SalesDetail salesDetail in sales.salesDetail)
                                     {
-                                        queryDAta += "INSERT INTO pedidos_clientes_detalle " +
+                                        queryData += "INSERT INTO pedidos_clientes_detalle " +
                                                 "(id_pedido,producto,costo,precio,des_precio,promocion,des_promocion,obsequios, ieps, cantidad_final, devoluciones, buen_estado, cambio_fisico)" +
                                                 " VALUES (@id_pedido, " + Literal(salesDetail.productId) + ", 0, " + Literal(salesDetail.price) + ", " +
                                                 "'" + Escape(salesDetail.desPrice) + "', " + Literal(salesDetail.promotion) + ", " +
@@ -131,7 +131,7 @@ namespace TALVITIX.Controllers
                                 }
 
                                 int nextLiquidationId = bdConection.count(Global.conectionString, "SELECT IFNULL(MAX(id) + 1, 1) AS nextLiquidationId FROM liquidacion LIMIT 1;");
-                                queryDAta += "insert into liquidacion_pedidos_tmp " +
+                                queryData += "insert into liquidacion_pedidos_tmp " +
                                  "(pedido, ruta, usuario)" +
                                  " values (@id_pedido, " + Literal(Global.routeId) + ", " + Literal(Global.userId) + ");\r\n";
 
@@ -139,7 +139,7 @@ namespace TALVITIX.Controllers
                             }
                             else
                             {
-                                queryDAta += "insert into pedidos_clientes_dev " +
+                                queryData += "insert into pedidos_clientes_dev " +
                                         "(empresa, ruta, cliente, descuento, forma_pago, des_forma_pago, subtotal, ieps, total, usuario, fecha, hora, status, id_visita, concepto, folio_nota, publico_general) " +
                                         " values (" + Literal(sales.businessId) + ", " + Literal(sales.routeId) + " , " + Literal(sales.clientId) + ", 0, " +
                                         "" + Literal(sales.wayToPay) + ", '" + Escape(sales.paymentMethod) + "', " + Literal(sales.subTotal) + ", " + Literal(sales.totalIeps) + ", " +
@@ -149,7 +149,7 @@ namespace TALVITIX.Controllers
                                 // pedidos detallado
                                 if (sales.salesDetail != null) {
                                     foreach (SalesDetail salesDetail in sales.salesDetail) {
-                                        queryDAta += "INSERT INTO pedidos_clientes_detalle_dev " +
+                                        queryData += "INSERT INTO pedidos_clientes_detalle_dev " +
                                         "(id_pedido,producto,costo,precio,des_precio,promocion,des_promocion,obsequios, ieps, cantidad_final, devoluciones, buen_estado, cambio_fisico)" +
                                         " VALUES (@id_pedido, " + Literal(salesDetail.productId) + ", 0, " + Literal(salesDetail.price) + ", " +
                                         "'" + Escape(salesDetail.desPrice) + "', " + Literal(salesDetail.promotion) + ", " +
@@ -165,8 +165,8 @@ namespace TALVITIX.Controllers
             }
 
             // Insertar recibo
-            foreach (ReceiptRoute receiptRoute in Emp.receiptRoute ?? new List<ReceiptRoute>()) {
-                queryDAta += "INSERT INTO recibo_rutas " +
+            foreach (ReceiptRoute receiptRoute in closeSales.receiptRoute ?? new List<ReceiptRoute>()) {
+                queryData += "INSERT INTO recibo_rutas " +
                 "(empresa, ruta, carro, empleado, km_inicial, km_final, usuario, fecha, hora, status)" +
                 " VALUES (" + Literal(receiptRoute.businessId) + ", " + Literal(receiptRoute.routeId) + ", " + Literal(receiptRoute.carId) + ", " +
                 "" + Literal(receiptRoute.employeeId) + ", " + Literal(receiptRoute.kmInitial) + ", " + Literal(receiptRoute.kmFinal) + ", " + Literal(receiptRoute.userId) + ", CURRENT_DATE(), CURRENT_TIME(), 1);\r\n" +
@@ -178,7 +178,7 @@ namespace TALVITIX.Controllers
                     // recibo devoluciones
                     foreach (ReceiptRouteDevolutions receiptRouteDevolutions in receiptRoute.receiptRouteDevolution)
                     {
-                        queryDAta += "INSERT INTO recibo_rutas_devoluciones " +
+                        queryData += "INSERT INTO recibo_rutas_devoluciones " +
                                        "(id_recibo, cliente, producto, cantidad, tipo_devolucion)" +
                                        " VALUES (@id_recibo, " + Literal(receiptRouteDevolutions.clientId) + ", " + Literal(receiptRouteDevolutions.productId) + ", " +
                                        "" + Literal(receiptRouteDevolutions.quantity) + ", " + Literal(receiptRouteDevolutions.typeDevolution) + ");\r\n";
@@ -190,7 +190,7 @@ namespace TALVITIX.Controllers
                     // recibo inventario
                     foreach (ReceiptRouteInventories receiptRouteInventories in receiptRoute.receiptRouteInventory)
                     {
-                        queryDAta += "INSERT INTO recibo_rutas_inventario " +
+                        queryData += "INSERT INTO recibo_rutas_inventario " +
                                     "(id_recibo, producto, costo, precio, existencia_inicial, existencia_final)" +
                                     " VALUES (@id_recibo, " + Literal(receiptRouteInventories.productId) + ", " + Literal(receiptRouteInventories.costo) + ", " + Literal(receiptRouteInventories.price) + ", " +
                                     "" + Literal(receiptRouteInventories.inventoryInitial) + ", " + Literal(receiptRouteInventories.inventoryFinal) + ");\r\n";
@@ -204,7 +204,7 @@ namespace TALVITIX.Controllers
                     {
                         foreach (ReceiptRouteLiquidationDetail receiptRouteLiquidationDetail in receiptRouteLiquidation.receiptRouteLiquidationDetail ?? new List<ReceiptRouteLiquidationDetail>())
                         {
-                            queryDAta += "INSERT INTO liquidacion_gastos_tmp " +
+                            queryData += "INSERT INTO liquidacion_gastos_tmp " +
                                                "(ruta, usuario, litros_gasolina, monto_gasolina, aceite, refacciones, viaticos, hospedage, otros, ticket_gasolina, precio_litro_gasolina) " +
                                                " VALUES (" + Literal(Global.routeId) + ", " + Literal(Global.userId) + ", " +
                                                "" + Literal(receiptRouteLiquidationDetail.litrosGasolina) + ", " + Literal(receiptRouteLiquidationDetail.montoGasolina) + ", " + Literal(receiptRouteLiquidationDetail.aceite) + ", " + Literal(receiptRouteLiquidationDetail.refacciones) + ", " + Literal(receiptRouteLiquidationDetail.viaticos) + ", " +
@@ -217,11 +217,11 @@ namespace TALVITIX.Controllers
 
             // insertar tiempo_rutas
 
-           foreach (ControlTimeRoutes controlTimeRoute in Emp.controlTimeRoute ?? new List<ControlTimeRoutes>()) {
+           foreach (ControlTimeRoutes controlTimeRoute in closeSales.controlTimeRoute ?? new List<ControlTimeRoutes>()) {
 
-                controlTimeRoute.turno = bdConection.count(Global.conectionString, "SELECT COUNT(*)+1 AS coun FROM control_tiempo_rutas WHERE empresa = "+Literal(controlTimeRoute.businessId)+" AND fecha = CURRENT_DATE();") + Emp.controlTimeRoute.FindAll(c => c.businessId == controlTimeRoute.businessId).IndexOf(controlTimeRoute);
+                controlTimeRoute.turno = bdConection.count(Global.conectionString, "SELECT COUNT(*)+1 AS coun FROM control_tiempo_rutas WHERE empresa = "+Literal(controlTimeRoute.businessId)+" AND fecha = CURRENT_DATE();") + closeSales.controlTimeRoute.FindAll(c => c.businessId == controlTimeRoute.businessId).IndexOf(controlTimeRoute);
             
-                queryDAta += "INSERT INTO control_tiempo_rutas " +
+                queryData += "INSERT INTO control_tiempo_rutas " +
                     "(empresa, turno, id_carro, ruta, vendedor, kilometraje_inicial, kilometraje_final, entrego_turno, llego_almacen, termino_almacen, llego_caja, ubicacion, fecha, hora, usuario, status)" +
                     " VALUES (" + Literal(controlTimeRoute.businessId) + ", " + Literal(controlTimeRoute.turno) + ", '" + Escape(controlTimeRoute.carId) + "', " + Literal(controlTimeRoute.routeId) + ", " + Literal(controlTimeRoute.employeeId) + ", " +
                     "" + Literal(controlTimeRoute.kmInitial) + ", " + Literal(controlTimeRoute.kmFinal) + ", CURRENT_TIME(), CURRENT_TIME(), CURRENT_TIME(), CURRENT_TIME(), 2, " +
@@ -229,26 +229,26 @@ namespace TALVITIX.Controllers
             }
 
             // Insertar abonos
-            foreach (Payments payment in Emp.abonos ?? new List<Payments>())
+            foreach (Payments payment in closeSales.abonos ?? new List<Payments>())
             {
-                queryDAta += "INSERT INTO pedidos_clientes_abonos " +
+                queryData += "INSERT INTO pedidos_clientes_abonos " +
                         "(id_pedido, abono, fecha, status, forma_pago, hora, usuario)" +
                         " VALUES (" + Literal(payment.chargeId) + ", " + Literal(payment.amount) + ", '" + Escape(payment.date) + "', " + Literal(payment.status) + ", " + Literal(payment.wayToPay) + ", '" + Escape(payment.hour) + "', " + Literal(payment.userId) + ");\r\n";
 
                 int nextLiquidationId = bdConection.count(Global.conectionString, "SELECT IFNULL(MAX(id) + 1, 1) AS nextLiquidationId FROM liquidacion LIMIT 1;");
-                queryDAta += "insert into liquidacion_abonos_tmp " +
+                queryData += "insert into liquidacion_abonos_tmp " +
                      "(ruta, id_abono, usuario)" +
                      " values (" + Literal(Global.routeId) + ", LAST_INSERT_ID(), " + Literal(Global.userId) + ");\r\n";
             }
 
             // actualizar folios
-            foreach (Folios folios in Emp.folios ?? new List<Folios>()) {
-                queryDAta += "UPDATE folios SET folioCurrent = "+Literal(folios.folioCurrent)+" WHERE folioId = "+Literal(folios.folioId)+";\r\n";
+            foreach (Folios folios in closeSales.folios ?? new List<Folios>()) {
+                queryData += "UPDATE folios SET folioCurrent = "+Literal(folios.folioCurrent)+" WHERE folioId = "+Literal(folios.folioId)+";\r\n";
             }
 
-            Global.backupJson(JsonConvert.SerializeObject(Emp));
+            Global.backupJson(JsonConvert.SerializeObject(closeSales));
 
-            if (bdConection.insert(Global.conectionString, queryDAta) == 1)
+            if (bdConection.insert(Global.conectionString, queryData) == 1)
             {
                 return Request.CreateResponse(HttpStatusCode.OK, "Se realizo el cierre de dia correctamente, para la ruta ");
             }

@@ -102,13 +102,13 @@ namespace TALVITIX.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, responseModell);
         }
 
-        public void Post([FromBody] Folios Emp)
+        public void Post([FromBody] Folios folio)
         {
             Global.createConection();
             DataBase bdConection = new DataBase();
-            string queryDAta = "INSERT INTO folios (serie, concept, folioCurrent, status, routeId, businessId) " +
-                "VALUES ('"+Escape(Emp.serie)+"', '"+Escape(Emp.concept)+"', "+Emp.folioCurrent+", "+Emp.status+", "+Emp.routeId+", "+Emp.businessId+")";
-            bdConection.insert(Global.conectionString, queryDAta);
+            string queryData = "INSERT INTO folios (serie, concept, folioCurrent, status, routeId, businessId) " +
+                "VALUES ('"+Escape(folio.serie)+"', '"+Escape(folio.concept)+"', "+folio.folioCurrent+", "+folio.status+", "+folio.routeId+", "+folio.businessId+")";
+            bdConection.insert(Global.conectionString, queryData);
         }
 
         // PUT api/<controller>/5

@@ -86,11 +86,11 @@ namespace TALVITIX.Controllers
         }
         //api/routes/
         [Route("api/routes/")]
-        public void Post([FromBody]Routes Emp, int typeConection = 0)
+        public void Post([FromBody]Routes route, int typeConection = 0)
         {
             Global.createConection();
             DataBase database = new DataBase();
-            string query = "INSERT INTO cat_rutas (ruta, responsable, supervisor) VALUES (" + Emp.ruta + ", " + Emp.responsable + ", " + Emp.supervisor + ")";
+            string query = "INSERT INTO cat_rutas (ruta, responsable, supervisor) VALUES (" + route.ruta + ", " + route.responsable + ", " + route.supervisor + ")";
             if (database.insert(Global.conectionString, query) == 0)
             {
                 throw new HttpResponseException(Request.CreateErrorResponse(HttpStatusCode.PreconditionFailed, "Ocurrio un error al agregar la ruta"));
