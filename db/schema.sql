@@ -326,10 +326,6 @@ CREATE TABLE IF NOT EXISTS pedidos_clientes_abonos (
 );
 
 -- Liquidacion
-CREATE TABLE IF NOT EXISTS liquidacion (
-	id INT NOT NULL AUTO_INCREMENT PRIMARY KEY
-);
-
 CREATE TABLE IF NOT EXISTS liquidacion_pedidos_tmp (
 	pedido INT NOT NULL DEFAULT 0,
 	ruta INT NOT NULL DEFAULT 0,

@@ -27,7 +27,6 @@ namespace TALVITIX.Controllers
                     Global.businessId = order.businessId.ToString();
                     Global.routeId = order.routeId.ToString();
                     Global.userId = order.userId;
-                    int.TryParse(order.visitId, out int visitId);
 
                     queryData += "INSERT INTO pedidos_pendientes " +
                         "(empresa, ruta, cliente, descuento, subtotal, ieps, total, usuario, fecha, hora, STATUS, id_visita, concepto, folio_nota) " +
@@ -75,9 +74,6 @@ namespace TALVITIX.Controllers
                         "'" + Escape(visits.justification) + "');\r\n" +
                         "SET @id_visita = LAST_INSERT_ID();\r\n";
 
-                    int.TryParse(visits.visitId, out int visitId);
-                    int nextId = bdConection.count(Global.conectionString, "SELECT LAST_INSERT_ID();");
-
 
                     if (visits.sales != null)
                     {
@@ -105,7 +101,6 @@ namespace TALVITIX.Controllers
 
                             if (saleType == "VENTA")
                             {
-                                int.TryParse(sales.visitId, out int sale_visit_id);
                                 queryData += "insert into pedidos_clientes " +
                                 "(empresa, ruta, cliente, descuento, forma_pago, des_forma_pago, subtotal, ieps, total, usuario, fecha, hora, status, id_visita, concepto, folio_nota, publico_general, pagado, des_pagado) " +
                                 " values (" + Literal(sales.businessId) + ", " + Literal(sales.routeId) + " , " + Literal(sales.clientId) + ", 0, " +
@@ -113,8 +108,6 @@ namespace TALVITIX.Controllers
                                 "" + Literal(sales.total) + ", " + Literal(sales.userId) + ", '" + Escape(sales.date) + "', '" + Escape(sales.hour) + "', " + Literal(sales.status) + ", @id_visita, '" + saleType + "', " +
                                 "'" + Escape(sales.folioNote) + "', '" + Escape(sales.clientPublicoGral) + "', '"+Escape(sales.pagado)+"', '"+Escape(sales.desPagado)+"');\r\n" +
                                 "SET @id_pedido = LAST_INSERT_ID();\r\n";
-
-                                int liquidationId = bdConection.count(Global.conectionString, "SELECT LAST_INSERT_ID();");
 
                                 if (sales.salesDetail != null)
                                 {
@@ -130,7 +123,6 @@ namespace TALVITIX.Controllers
                                     }
                                 }
 
-                                int nextLiquidationId = bdConection.count(Global.conectionString, "SELECT IFNULL(MAX(id) + 1, 1) AS nextLiquidationId FROM liquidacion LIMIT 1;");
                                 queryData += "insert into liquidacion_pedidos_tmp " +
                                  "(pedido, ruta, usuario)" +
                                  " values (@id_pedido, " + Literal(Global.routeId) + ", " + Literal(Global.userId) + ");\r\n";
@@ -235,7 +227,6 @@ namespace TALVITIX.Controllers
                         "(id_pedido, abono, fecha, status, forma_pago, hora, usuario)" +
                         " VALUES (" + Literal(payment.chargeId) + ", " + Literal(payment.amount) + ", '" + Escape(payment.date) + "', " + Literal(payment.status) + ", " + Literal(payment.wayToPay) + ", '" + Escape(payment.hour) + "', " + Literal(payment.userId) + ");\r\n";
 
-                int nextLiquidationId = bdConection.count(Global.conectionString, "SELECT IFNULL(MAX(id) + 1, 1) AS nextLiquidationId FROM liquidacion LIMIT 1;");
                 queryData += "insert into liquidacion_abonos_tmp " +
                      "(ruta, id_abono, usuario)" +
                      " values (" + Literal(Global.routeId) + ", LAST_INSERT_ID(), " + Literal(Global.userId) + ");\r\n";
