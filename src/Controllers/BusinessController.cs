@@ -54,8 +54,8 @@ namespace TALVITIX.Controllers{
 			Global.createConection ();
 			MySqlDataReader reader = database.Buscar (Global.conectionString, database.queryBusinessId(businessId));
 			if (reader == null) {
-				Business Business = new Business (); 
-				businessList.Add (Business);
+				Business business = new Business (); 
+				businessList.Add (business);
 				response.Data = businessList;
 				response.Status = false;
 				response.Message = Global.messageApi;

@@ -18,28 +18,24 @@ namespace TALVITIX.Controllers{
 			Global.createConection ();
 			MySqlDataReader reader = database.Buscar (Global.conectionString, database.queryChargesRouteId(routeId, businessId));
 			if (reader == null) {
-				Charges cli = new Charges (); 
-				chargesList.Add (cli);
+				Charges charge = new Charges (); 
+				chargesList.Add (charge);
 				response.Data = chargesList;
 				response.Status = false;
 				response.Message = "No se recuperaron datos de cargos";
 			} else {
 				while (reader.Read ()) {
-					double total = 0;
-					double abonado = 0;
-					double total1 = double.Parse(reader [1].ToString());
-					abonado = double.Parse(reader [2].ToString()); 
-					total = total1 - abonado;
+					double total = double.Parse(reader [1].ToString()) - double.Parse(reader [2].ToString());
 
 					//VALIDANDO QUE SEA MAYOR
 					if (total > 0) {
-						Charges cli = new Charges();
-						cli.clientId = int.Parse(reader[0].ToString());
-						cli.total = total.ToString();
-						cli.chargeId = int.Parse(reader[3].ToString());
-						cli.date = Convert.ToDateTime(reader[4]).ToString("yyyy-MM-dd");
-						cli.folio = reader[5].ToString();
-						chargesList.Add(cli);
+						Charges charge = new Charges();
+						charge.clientId = int.Parse(reader[0].ToString());
+						charge.total = total.ToString();
+						charge.chargeId = int.Parse(reader[3].ToString());
+						charge.date = Convert.ToDateTime(reader[4]).ToString("yyyy-MM-dd");
+						charge.folio = reader[5].ToString();
+						chargesList.Add(charge);
 					}
 
 
@@ -62,20 +58,20 @@ namespace TALVITIX.Controllers{
 			Global.createConection ();
 			MySqlDataReader reader = database.Buscar (Global.conectionString, database.queryChargesId(routeId, businessId, clientId));
 			if (reader == null) {
-				Charges cli = new Charges (); 
-				chargesList.Add (cli);
+				Charges charge = new Charges (); 
+				chargesList.Add (charge);
 				response.Data = chargesList;
 				response.Status = false;
 				response.Message = Global.messageApi;
 			} else {
 				while (reader.Read ()) {
-					Charges cli = new Charges();
-					cli.clientId = int.Parse(reader[0].ToString());
-					cli.total = reader[1].ToString();
-					cli.chargeId = int.Parse(reader[2].ToString());
-					cli.date = Convert.ToDateTime(reader[3]).ToString("yyyy-MM-dd");
-					cli.folio = reader[4].ToString();
-					chargesList.Add(cli);
+					Charges charge = new Charges();
+					charge.clientId = int.Parse(reader[0].ToString());
+					charge.total = reader[1].ToString();
+					charge.chargeId = int.Parse(reader[2].ToString());
+					charge.date = Convert.ToDateTime(reader[3]).ToString("yyyy-MM-dd");
+					charge.folio = reader[4].ToString();
+					chargesList.Add(charge);
 				}
 				reader.Close ();
 				database.close ();
