@@ -16,9 +16,6 @@ namespace TALVITIX.Models
         public string fecha_cierre { get; set; }
         public string hora_cierre { get; set; }
         public int status { get; set; }
-        /// <summary>
-        /// fecha_inicio is assigned twice; the second assignment changes nothing.
-        /// </summary>
         public Day()
         {
             id = 0;
@@ -28,7 +25,6 @@ namespace TALVITIX.Models
             hora_inicio = string.Empty;
             fecha_cierre = string.Empty;
             hora_cierre = string.Empty;
-            fecha_inicio = string.Empty;
             status = 0;
         }
     }
