@@ -23,7 +23,7 @@ namespace TALVITIX.Database{
 					conexion.Open ();
 				}
 			}catch(MySqlException ex){
-				Global.messageApi = (ex.Message);
+				Global.messageApi = ex.Message;
 			}
 		}
 
@@ -33,18 +33,18 @@ namespace TALVITIX.Database{
 					conexion.Close ();
 				}
 			}catch(MySqlException ex){
-				Global.messageApi = (ex.Message);
+				Global.messageApi = ex.Message;
 			}
 		}
 		
 		public void consultas(String conectionString, String sql){
 			open (conectionString);
 			try{
-				comando.CommandText = (sql);
-				comando.Connection = (conexion);
+				comando.CommandText = sql;
+				comando.Connection = conexion;
 				comando.ExecuteNonQuery ();
 			}catch(MySqlException ex){
-				Global.messageApi = (ex.Message);
+				Global.messageApi = ex.Message;
 			}
 			close ();
 		}
@@ -55,8 +55,8 @@ namespace TALVITIX.Database{
 			transaction = conexion.BeginTransaction ();
 			try{
 				comando.Transaction = transaction;
-				comando.CommandText = (sql);
-				comando.Connection = (conexion);
+				comando.CommandText = sql;
+				comando.Connection = conexion;
 				filas = int.Parse (comando.ExecuteScalar ().ToString ());
 				transaction.Commit ();
 				conexion.Close ();
@@ -75,9 +75,9 @@ namespace TALVITIX.Database{
 			transaction = conexion.BeginTransaction ();
 			try{
 				comando.Transaction = transaction;
-				comando.CommandText = (sql);
+				comando.CommandText = sql;
 				comando.Parameters.AddRange (parametros);
-				comando.Connection = (conexion);
+				comando.Connection = conexion;
 				comando.ExecuteNonQuery ();
 				transaction.Commit ();
 				conexion.Close ();
@@ -95,12 +95,12 @@ namespace TALVITIX.Database{
 			DataSet ds = new DataSet();
 			open (conectionString);
 			try{
-				comando.CommandText = (sql);
-				comando.Connection = (conexion);
-				adaptador.SelectCommand = (comando);
+				comando.CommandText = sql;
+				comando.Connection = conexion;
+				adaptador.SelectCommand = comando;
 				adaptador.Fill (ds, table);
 			} catch (MySqlException ex){
-				Global.messageApi = (ex.Message);
+				Global.messageApi = ex.Message;
 			}
 			close ();
 			return ds;
@@ -110,11 +110,11 @@ namespace TALVITIX.Database{
 			MySqlDataReader reader = null;
 			open (conectionString);
 			try{
-				comando.CommandText = (sql);
-				comando.Connection = (conexion);
+				comando.CommandText = sql;
+				comando.Connection = conexion;
 				reader = comando.ExecuteReader ();
 			}catch(MySqlException ex){
-				Global.messageApi = (ex.Message);
+				Global.messageApi = ex.Message;
 			}
 			return reader;
 		}
