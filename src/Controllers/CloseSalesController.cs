@@ -74,7 +74,6 @@ namespace TALVITIX.Controllers
                         "'" + Escape(visits.justification) + "');\r\n" +
                         "SET @id_visita = LAST_INSERT_ID();\r\n";
 
-
                     if (visits.sales != null)
                     {
                         // Pedidos clientes y detallado
